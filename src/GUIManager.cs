@@ -503,7 +503,7 @@ public class GUIManager : MonoBehaviour
 	public void OnPlay()
 	
 	{  
-		huntingcoins.text = ""+coinss;
+		huntingcoins.text = ""+ScoreManager.Instance.totalCoins;
 		
 		SoundManager.Instance.onButtonClick();
 				
