@@ -11,7 +11,7 @@ public class Host
 {
 	public GUIManager gui;
 
-	public List<MonoBehaviour> objects;
+	private List<MonoBehaviour> objects;
 
 	private Dictionary<string, string> printed = new Dictionary<string, string>();
 
