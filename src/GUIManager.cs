@@ -232,7 +232,7 @@ public class GUIManager : MonoBehaviour
 		Invoke ("show_add", 0.3f);
 		KillOnRecord.text = ""+PlayerPrefs.GetInt ("bestkills",0);
 		
-		CoinOnRecord.text = ""+ScoreManager.Instance.totalCoins.ToString();
+		CoinOnRecord.text = ""+ScoreManager.Instance.totalCoins;
 		
 		SoundManager.Instance.onButtonClick();
 		
@@ -382,7 +382,7 @@ public class GUIManager : MonoBehaviour
 		{
 			
 			GameManager.Instance.mainstate = GameManager.MainStates.GAMEOVERFILL;
-			GameOvercoinszombieinvated.text = ""+ScoreManager.Instance.totalCoins.ToString();
+			GameOvercoinszombieinvated.text = ""+ScoreManager.Instance.totalCoins;
 			
 			// UpdateKills runs before currentKills is read, so the kills text reflects whatever
 			// that call settles.
@@ -397,7 +397,7 @@ public class GUIManager : MonoBehaviour
 		{
 			
 			GameManager.Instance.mainstate = GameManager.MainStates.GAMEOVERKILL;
-			GameOvercoinskillallies.text = ""+ScoreManager.Instance.totalCoins.ToString();
+			GameOvercoinskillallies.text = ""+ScoreManager.Instance.totalCoins;
 			
 			
 			
